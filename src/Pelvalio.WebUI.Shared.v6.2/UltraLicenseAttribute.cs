@@ -1,0 +1,42 @@
+using System;
+namespace Infragistics.WebUI.Shared
+{
+	/// <summary>
+	/// Used to log the licensed state of Infragistics Web components 
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Class)]
+	internal sealed class UltraLicenseAttribute : UltraLicenseAttributeBase
+	{
+		/// <summary>
+		/// Constructor
+		/// </summary>
+		internal UltraLicenseAttribute(string componentName)
+			: base(componentName)
+		{
+		}
+
+		/// <summary>
+		/// This property should return the static Infragistics.WebUI.Shared.UltraProductInfoBase[] array declared in each product
+		/// </summary>
+		public override UltraProductInfoBase[] LicensedWithProducts
+		{
+			get { return products; }
+		}
+
+		#region Static Variables
+
+		private static UltraProductInfoBase[] products = new UltraProductInfoBase[] 
+		{ 
+			new UltraProductInfo( "NetAdvantage Enterprise" , "Infragistics\\NetAdvantage\\CLR1x" , "9101" , new Guid("{59498524-BF64-427E-AD92-D00FEBB0BD9B}"), true , ProductType.NetAdvantage_Enterprise , (byte)6 , (byte)2 ) 
+			, new UltraProductInfo( "NetAdvantage Enterprise" , "Infragistics\\NetAdvantage\\CLR2x" , "9101" , new Guid("{B61E6CFB-CDE6-4E42-9164-0FBCBAA8A7A9}"), true , ProductType.NetAdvantage_Enterprise , (byte)6 , (byte)2 ) 
+			, new UltraProductInfo( "NetAdvantage for .Net Platform" , "Infragistics\\NetAdvantage\\Net\\CLR1x" , "9201" , new Guid("{89F69E68-BB6E-443A-83B8-F156E92DE48E}"), true , ProductType.NetAdvantage_Enterprise , (byte)6 , (byte)2 ) 
+			, new UltraProductInfo( "NetAdvantage for .Net Platform" , "Infragistics\\NetAdvantage\\Net\\CLR2x" , "9201" , new Guid("{FCF31B8B-A325-4C88-9D25-889697B7902C}"), true , ProductType.NetAdvantage_Enterprise , (byte)6 , (byte)2 ) 
+			, new UltraProductInfo( "NetAdvantage for .Net (Full)" , "Infragistics\\NetAdvantage\\Net\\Full\\CLR1x" , "9301" , new Guid("{5DCCC87E-2C89-4F10-941F-C8A793C9E39E}"), true , ProductType.NetAdvantage_Enterprise , (byte)6 , (byte)2 )
+			, new UltraProductInfo( "NetAdvantage for .Net (Full)" , "Infragistics\\NetAdvantage\\Net\\Full\\CLR2x" , "9301" , new Guid("{65FF9BF3-D092-44AE-8DF9-7538186926DD}"), true , ProductType.NetAdvantage_Enterprise , (byte)6 , (byte)2 )
+			, new UltraProductInfo( "NetAdvantage for ASP.NET" , "Infragistics\\NetAdvantage\\Net\\Full\\ASP.NET\\CLR1x" , "9401" , new Guid("{98043980-9B21-402D-BC3C-BF30A86DEA31}"), true , ProductType.NetAdvantage_Enterprise , (byte)6 , (byte)2 ) 
+			, new UltraProductInfo( "NetAdvantage for ASP.NET" , "Infragistics\\NetAdvantage\\Net\\Full\\ASP.NET\\CLR2x" , "9401" , new Guid("{97A06D93-5B3B-47F6-9574-8E468CD26A79}"), true , ProductType.NetAdvantage_Enterprise , (byte)6 , (byte)2 ) 
+		};
+
+		#endregion Static Variables
+	}
+}
