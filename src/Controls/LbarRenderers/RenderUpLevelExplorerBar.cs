@@ -67,7 +67,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 			iw( LBarID + "_propsArray=["); 
 			w( "\"" + rp.BarWidth + "\",");
 			w( rp.SelectedGroup + ",");
-			w( rp.Groups[rp.SelectedGroup].Items.index( rp.SelectedItem ).ToString() + ","); 
+			w( (rp.Groups[rp.SelectedGroup] == null ? -1 : rp.Groups[rp.SelectedGroup].Items.index( rp.SelectedItem )).ToString() + ","); 
 			w( ((int)rp.ViewType).ToString() + ","); 
 			w( ((rp.UltraWebListbar.Enabled) ? "true" : "false") + ","); 
 			w( ((int)rp.AllowGroupMoving == 0 && (rp.Browser != "Netscape" || rp.BrowserVersion !=6) ? "1" : "0") + ","); 
@@ -260,6 +260,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 		protected override void RenderGroup( string pos, Group group )
 		{
 			int groupIndex = rp.groups.index( group );
+			colspan = 1;
 
 			string leftImageSrc;
 			string rightImageSrc;
@@ -317,14 +318,14 @@ namespace Infragistics.WebUI.UltraWebListbar
 			{
 				iwl( "<td valign=\"top\" align=\"left\" style=\"position:relative;\">" );
 				indent();
-				iwl("<div " + ((rp.Browser == "Netscape")?"":"style=\"position:absolute;bottom:0;left:0;") + "\" id=\"" + LBarID + "_" + group.ID + "_imagediv\"><img align=absbottom " + ((rp.Browser == "Netscape")?"style=\"position:relative;top:-5;\"":"") + " id=\"" + LBarID + "_" + group.ID + "_image\" src=\"" + targetImage + "\" /></div>");
+				iwl("<div " + ((rp.Browser == "Netscape")?"":"style=\"position:absolute;bottom:0;left:0;\" ") + "id=\"" + LBarID + "_" + group.ID + "_imagediv\"><img align=absbottom " + ((rp.Browser == "Netscape")?"style=\"position:relative;top:-5;\"":"") + " id=\"" + LBarID + "_" + group.ID + "_image\" src=\"" + targetImage + "\" /></div>");
 				outdent();
 				iwl("");
 			}
 			string writeEditableRegion = "";
 			if ( DesignMode )
 				writeEditableRegion = "EditableRegion";
-			iwl( "<td valign=\"middle\" align=\"" + group.TextAlign + "\" width=\"100%\" id=\"" + LBarID + "_" + group.ID + "_text\" " + (rp.UltraWebListbar.NoWrap?"nowrap":string.Empty) + writeEditableRegion + ">" );
+			iwl( "<td valign=\"middle\" align=\"" + group.TextAlign + "\" width=\"100%\" id=\"" + LBarID + "_" + group.ID + "_text\" " + (rp.UltraWebListbar.NoWrap?"nowrap ":string.Empty) + writeEditableRegion + ">" );
 
 			w(FilterText(group.Text, group.AccessKey));
 			iwl("");
@@ -396,7 +397,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 					
 						if( group.Items == null || group.items.Count == 0 )
 						{
-							if ( DesignMode )	w( "EditableRegion" );
+							if ( DesignMode )	w( " EditableRegion" );
 						}
 									
 					wl(">" );

@@ -71,7 +71,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 			w("\";");
 			wl();
 			
-			if (rp.KeepInView == GridKeepInView.No)
+			if (rp.KeepInView == KeepInView.No)
 			{
 				iwl("function ig_initScroll()" +
 					"{" +
@@ -85,7 +85,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 			
 			iwl("var " + LBarID + "_obj=iglbar_init(\"" + LBarID + "\");");
 			
-			if (rp.KeepInView == GridKeepInView.No)
+			if (rp.KeepInView == KeepInView.No)
 			{
 				iwl("window.onscroll=ig_initScroll;");
 			}
@@ -383,7 +383,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 			w(group.ID);
 			w("_");
 			w(pos);
-			w("");
+			w("\">");
 			wl();
 
 			iwl("<td id=\"" + LBarID + "_" + group.ID + "_" + pos + "\"");
@@ -644,7 +644,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 			w(rp.SelectedGroup + ",");
 			int tmp = (rp.SelectedItem == null) ? rp.SelectedGroup : rp.SelectedItem.ownerItems.ownerGroup.Index;
 
-			w("\"" + tmp + "i" + rp.Groups[tmp].Items.index(rp.SelectedItem) + "\",");
+			w("\"" + tmp + "i" + (rp.Groups[tmp] == null ? -1 : rp.Groups[tmp].Items.index(rp.SelectedItem)) + "\",");
 			w((int) rp.ViewType + ",");
 			w((rp.UltraWebListbar.Enabled ? "true" : "false") + ",");
 			w(((int)rp.AllowGroupMoving == 0 ? "true" : "false") + ",");

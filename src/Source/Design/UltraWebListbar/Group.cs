@@ -663,7 +663,11 @@ namespace Infragistics.WebUI.UltraWebListbar
             get
             {
                 if (this.headerAppearance == null)
+                {
                     this.headerAppearance = new HeaderAppearance();
+                    if (this.IsTrackingViewState)
+                        ((System.Web.UI.IStateManager)this.headerAppearance).TrackViewState();
+                }
 
                 return this.headerAppearance;
             }

@@ -63,6 +63,8 @@ namespace Infragistics.WebUI.UltraWebListbar
 
 		internal bool TrialShown = false;
 
+		private bool findingInTemplates;
+
         internal PostChange postChangeValidate;
         internal PostChange postChangeGroupState;
         private Group postChangeSelectedGroupObject;
@@ -932,12 +934,18 @@ namespace Infragistics.WebUI.UltraWebListbar
 		/// <returns></returns>
 		public override Control FindControl(String id)
 		{
+			// Mono's FindControl asks the naming container (this control) again for an id
+			// a template doesn't hold: those nested calls find nothing here
+			if ( this.findingInTemplates )
+				return null;
+
 			Control ctrl = base.FindControl(id);
 
 			// if it wasn't find in in the base code find it in the group templates
 			//
 			if ( ctrl == null )
 			{
+				this.findingInTemplates = true;
 				foreach( Control ctrlGroup in this.Controls )
 				{
 					if ( ctrlGroup is TemplateGroup )
@@ -945,9 +953,10 @@ namespace Infragistics.WebUI.UltraWebListbar
 						ctrl = ((TemplateGroup)ctrlGroup).FindControl(id);
 
 						if ( ctrl != null )
-							return ctrl;
+							break;
 					}
 				}
+				this.findingInTemplates = false;
 			}
 
 			return ctrl;
