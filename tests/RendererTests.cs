@@ -8,7 +8,6 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.UI;
-using Infragistics.WebUI.Design;
 using Infragistics.WebUI.UltraWebListbar;
 using Xunit;
 using Group = Infragistics.WebUI.UltraWebListbar.Group;
@@ -123,12 +122,24 @@ namespace UltraWebListbar.Tests
 		[InlineData(ViewType.ExplorerBar, BrowserTarget.UpLevel)]
 		[InlineData(ViewType.Listbar, BrowserTarget.DownLevel)]
 		[InlineData(ViewType.ExplorerBar, BrowserTarget.DownLevel)]
-		public void DesignTimeHtmlNeedsNoPageAndHasInlineStylesAndNoScript(ViewType view, BrowserTarget target)
+		public void DesignerShowsTheDesignTimeHtmlWithNoPageInlineStylesAndNoScript(ViewType view, BrowserTarget target)
 		{
-			Listbar bar = Bar(view, target);
+			// The design host's part: site the control in design mode and make the designer its [Designer] names. Mono's
+			// ControlDesigner constructor and Initialize throw NotImplementedException: the designer is made without them
+			// and handed the component the way Initialize does.
+			Type type = Type.GetType(((DesignerAttribute)TypeDescriptor.GetAttributes(typeof(Listbar))[typeof(DesignerAttribute)]).DesignerTypeName);
+			var designer = (System.Web.UI.Design.ControlDesigner)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(type);
+			FieldInfo component = typeof(System.ComponentModel.Design.ComponentDesigner).GetField("_component", BindingFlags.NonPublic | BindingFlags.Instance);
+			Listbar bar = new Listbar { ViewType = view, BrowserTarget = target };
+			bar.Site = new DesignSite { Component = bar, Name = "Designed" };
+			component.SetValue(designer, bar);
+			Assert.Equal("", designer.GetDesignTimeHtml());
+
+			bar = Bar(view, target);
 			bar.ID = null;
 			bar.Site = new DesignSite { Component = bar, Name = "Designed" };
-			string html = ((IProvideDesignTimeHtml)bar).GetDesignTimeHtml();
+			component.SetValue(designer, bar);
+			string html = designer.GetDesignTimeHtml();
 			AssertWellFormed(html);
 			Assert.DoesNotContain("<script", html);
 			Assert.DoesNotContain("Trial Version", html);

@@ -26,7 +26,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 	[ToolboxData("<{0}:UltraWebListbar runat=server></{0}:UltraWebListbar>")]
 	[DefaultEvent("GroupClicked")]
 	[DefaultProperty("Groups")]
-	[Designer("Infragistics.WebUI.UltraWebListbar.Design.UltraWebListbarDesigner, Pelvalio.WebUI.UltraWebListbar.v6.2.Design, Version=6.2.20062.34, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
+	[Designer("Infragistics.WebUI.UltraWebListbar.Design.UltraWebListbarDesigner, Pelvalio.WebUI.UltraWebListbar.v6.2")]
 	[Infragistics.WebUI.Design.IntellisenseTargetNamespace("http://schemas.infragistics.com/ASPNET/WebControls/UltraWebListbar")]
 	[LicenseProvider(typeof(Infragistics.WebUI.Shared.UltraLicenseProvider))]
 	[Infragistics.WebUI.Shared.UltraLicense("UltraWebListbar")]
