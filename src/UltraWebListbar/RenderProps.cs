@@ -30,7 +30,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 		private StateBag viewState = new StateBag(false);
 		private ClientSideEvents clientSideEvents = new ClientSideEvents();
 		private HeaderAppearance defaultGroupHeaderAppearance = new HeaderAppearance();
-		private Style[] styles = new Style[8];
+		private Style[] styles = new Style[7];
 		private bool isTrackingViewState;
 
 		/// <summary>
