@@ -17,15 +17,6 @@ namespace UltraWebListbar.Tests
 	/// </summary>
 	public class DesignTimeTests
 	{
-		class DesignSite : ISite
-		{
-			public IComponent Component { get; set; }
-			public IContainer Container { get { return null; } }
-			public bool DesignMode { get { return true; } }
-			public string Name { get; set; }
-			public object GetService(Type type) { return null; }
-		}
-
 		// The property grid's part for a drop-down editor: it drops the list down and the user clicks an entry.
 		class PropertyGridHost : ITypeDescriptorContext, IWindowsFormsEditorService
 		{
@@ -66,7 +57,7 @@ namespace UltraWebListbar.Tests
 			Func<string, bool> shown = name => TypeDescriptor.GetProperties(group)[name] != null;
 			Assert.True(shown("Expanded") && shown("ButtonStyle"));
 
-			bar.Site = new DesignSite { Component = bar, Name = "Designed" };
+			bar.Site = new RendererTests.DesignSite { Component = bar, Name = "Designed" };
 			Assert.False(shown("Expanded"));
 			Assert.True(shown("ButtonStyle"));
 			bar.ViewType = ViewType.ExplorerBar;

@@ -20,7 +20,8 @@ namespace UltraWebListbar.Tests
 	/// </summary>
 	public class RendererTests
 	{
-		class DesignSite : ISite
+		// The design host's site of a control: in design mode.
+		internal class DesignSite : ISite
 		{
 			public IComponent Component { get; set; }
 			public IContainer Container { get { return null; } }
