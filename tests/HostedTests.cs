@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Web;
 using Xunit;
@@ -35,6 +36,29 @@ namespace UltraWebListbar.Tests
 			html = Host.Site.PostBack("Bars.aspx?target=UpLevel", html, Fields("__EVENTTARGET", "Bar", "__EVENTARGUMENT", "Bar_0_Item_1:ItemSelected"));
 			Assert.Contains("ItemClicked: Sent Items;", html);
 			Assert.Contains("Groups: 4 Added item;", html);
+		}
+
+		// The CSS rules and the outer table of the bars.
+		static string Looks(string html)
+		{
+			return string.Join("\n", Regex.Matches(html, "\\.\\w+\\{[^}]*\\}|<table[^>]* id=\"Bar\"[^>]*>").Cast<Match>().Select(m => m.Value));
+		}
+
+		[Fact]
+		public void StylesSetInCodeOnTheFirstLoadRenderTheSameAfterPostBacks()
+		{
+			string html = Host.Site.Get("Looks.aspx");
+			string looks = Looks(html);
+			Assert.Contains("class=codebar width=\"330px\" id=\"Bar\" style=\"background-color:Linen;border-style:Solid;", looks);
+			Assert.Contains(".Bar_ButtonDefault_0{background-color:Khaki;", looks);
+			Assert.Contains(".Bar_ButtonSelected_0{background-color:#D4D0C8;border-width:1px;border-style:Inset;color:Black;font-weight:bold;}", looks);
+			Assert.Contains(".Explorer_GroupDefault_0{background-color:#D6DFF7;border-style:None;color:#215DC6;}", looks);
+			Assert.Contains(".Explorer_HeaderCollapsed_0{background-color:Pink;", looks);
+			for (int i = 0; i < 2; i++)
+			{
+				html = Host.Site.PostBack("Looks.aspx", html, Fields());
+				Assert.Equal(looks, Looks(html));
+			}
 		}
 
 		[Fact]

@@ -25,12 +25,13 @@ namespace Infragistics.WebUI.Shared
 		}
 
 		/// <summary>
-		/// Marks every value set on the style dirty so that view state saves it.
+		/// Copies the values set on the style given, its font included: Mono copies the font of a style
+		/// loaded from view state only once that style's Font has been read.
 		/// </summary>
-		public void SetDirty()
+		public override void CopyFrom(System.Web.UI.WebControls.Style s)
 		{
-			foreach (string key in this.ViewState.Keys)
-				this.ViewState.SetItemDirty(key, true);
+			if (s != null && s.Font != null)
+				base.CopyFrom(s);
 		}
 
 		/// <summary>

@@ -113,6 +113,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 		/// </summary>
 		internal void SetDefaultListbarStyles()
 		{
+			this.viewState["ExplorerBarStyles"] = false;
 			Look(this.DefaultGroupStyle, "#808080", "White", BorderStyle.None);
 			this.DefaultGroupStyle.Height = Unit.Percentage(100);
 			Look(this.DefaultGroupButtonStyle, "#D4D0C8", "Black", BorderStyle.Outset);
@@ -128,6 +129,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 		/// </summary>
 		internal void SetDefaultExplorerBarStyles()
 		{
+			this.viewState["ExplorerBarStyles"] = true;
 			Look(this.DefaultGroupStyle, "#D6DFF7", "#215DC6", BorderStyle.None);
 			Look(this.DefaultGroupHeaderAppearance.ExpandedStyle, "White", "#215DC6", BorderStyle.None);
 			Look(this.DefaultGroupHeaderAppearance.CollapsedStyle, "White", "#215DC6", BorderStyle.None);
@@ -156,12 +158,13 @@ namespace Infragistics.WebUI.UltraWebListbar
 		/// </summary>
 		private IStateManager[] Parts()
 		{
-			IStateManager[] parts = new IStateManager[4 + this.styles.Length];
+			IStateManager[] parts = new IStateManager[5 + this.styles.Length];
 			parts[0] = this.viewState;
 			parts[1] = this.groups;
 			parts[2] = this.clientSideEvents;
 			parts[3] = this.defaultGroupHeaderAppearance;
-			this.styles.CopyTo(parts, 4);
+			parts[4] = this.Style;
+			this.styles.CopyTo(parts, 5);
 			return parts;
 		}
 
@@ -197,8 +200,14 @@ namespace Infragistics.WebUI.UltraWebListbar
 			object[] state = (object[])savedState;
 			IStateManager[] parts = this.Parts();
 			for (int i = 0; i < parts.Length; i++)
+			{
 				if (state[i] != null)
 					parts[i].LoadViewState(state[i]);
+				// the constructor gives the list bar look: the explorer bar look set on an earlier request is
+				// applied again, under the style values the view state holds
+				if (i == 0 && Get(false, "ExplorerBarStyles"))
+					this.SetDefaultExplorerBarStyles();
+			}
 
 			Pair selected = state[parts.Length] as Pair;
 			if (selected != null)
