@@ -29,6 +29,8 @@ namespace UltraWebListbar.Tests
 			string html = Host.Site.Get("Bars.aspx?target=UpLevel");
 			Assert.Contains("Groups: 4 Added item;", html);
 			Assert.Contains("InTemplate: True;InUserControl: True;", html);
+			// a group finds only what its own template or user control holds
+			Assert.Contains("OtherGroups: False;", html);
 			Assert.Contains("Inside the template", html);
 			Assert.Contains("Inside the user control", html);
 			Assert.Contains("id=\"Bar_0_Item_1\"", html);

@@ -199,6 +199,17 @@ namespace UltraWebListbar.Tests
 			Assert.Contains("new iglbar_HeaderStyle(\"Bar_HeaderCollapsed_2\",\"" + down + "\",\"/abs/closed.gif\",\"\",\"\")", html);
 			Assert.Contains("new iglbar_HeaderStyle(\"Bar_HeaderHover_2\",\"" + down + "\",\"/abs/closed.gif\",\"\",\"http://h/right.gif\")", html);
 			Assert.Contains("class=\"Bar_HeaderCollapsed_2\"", html);
+
+			// With MergeStyles a collapsed header hovers over its collapsed look, an expanded one over its expanded look.
+			bar = Bar(ViewType.ExplorerBar, BrowserTarget.UpLevel);
+			bar.MergeStyles = true;
+			bar.DefaultGroupHeaderAppearance.CollapsedStyle.BackColor = Color.Gray;
+			bar.DefaultGroupHeaderAppearance.HoverStyle.ForeColor = Color.Red;
+			bar.Groups[2].Expanded = false;
+			html = Render(bar);
+			Assert.Contains(".Bar_HeaderHoverExpanded{color:Red;}", html);
+			Assert.Contains(".Bar_HeaderHoverCollapsed{background-color:Gray;color:Red;}", html);
+			Assert.Contains("new iglbar_HeaderStyle(\"Bar_HeaderHoverCollapsed\",\"" + down, html);
 		}
 	}
 }

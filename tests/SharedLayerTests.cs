@@ -95,9 +95,11 @@ namespace UltraWebListbar.Tests
 			bar.DefaultGroupHeaderAppearance.CollapsedImage = "shut.gif";
 			bar.ImageTextAlign = ImageTextAlign.Top;
 			bar.ViewType = ViewType.ExplorerBar;
+			bar.Font.Names = new string[] { "Courier" };
 
 			bar.LoadPreset(new StringReader(text.ToString()), reset);
 
+			Assert.Equal(reset ? "" : "Courier", bar.Font.Name);
 			Assert.Equal(!reset, bar.DefaultItemStyle.Font.Strikeout);
 			Assert.Equal(reset ? "" : "shut.gif", bar.DefaultGroupHeaderAppearance.CollapsedImage);
 			Assert.Equal(reset ? ImageTextAlign.Middle : ImageTextAlign.Top, bar.ImageTextAlign);

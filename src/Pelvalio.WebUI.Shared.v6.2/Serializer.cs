@@ -139,7 +139,13 @@ namespace Infragistics.WebUI.Util.Serialization
 				else if (op == Op.Load && node.HasAttribute(prop.Name))
 					prop.SetValue(obj, prop.Converter.ConvertFromInvariantString(node.GetAttribute(prop.Name)));
 				else if (op == Op.Reset && prop.ShouldSerializeValue(obj))
-					prop.ResetValue(obj);
+				{
+					// a property with neither a default value nor a Reset method (FontInfo.Names) is cleared
+					if (prop.CanResetValue(obj))
+						prop.ResetValue(obj);
+					else
+						prop.SetValue(obj, null);
+				}
 			}
 		}
 	}

@@ -32,11 +32,21 @@ namespace Infragistics.WebUI.UltraWebListbar
 				return null;
 
 			this.finding = true;
-			Control control = base.FindControl(id);
+			Control control = this.Own(base.FindControl(id));
 			if (control == null && this.group.userControl != null)
 				control = this.group.userControl.FindControl(id);
 			this.finding = false;
 			return control;
+		}
+
+		// The control when it is inside this container, else null: a search Mono passes on to the listbar
+		// goes through every group's template.
+		private Control Own(Control control)
+		{
+			for (Control parent = control; parent != null; parent = parent.Parent)
+				if (parent == this)
+					return control;
+			return null;
 		}
 	}
 }

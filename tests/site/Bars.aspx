@@ -22,6 +22,7 @@
 		Show("Groups", Bar.Groups.Count + " " + Bar.Groups[Bar.Groups.Count - 1].Items[0].Text);
 		Show("InTemplate", "" + (Bar.FindControl("InTemplate") != null && Bar.Groups[1].FindControl("InTemplate") != null));
 		Show("InUserControl", "" + (Bar.Groups[2].UserControl != null && Bar.FindControl("Missing") == null));
+		Show("OtherGroups", "" + (Bar.Groups[1].FindControl("InUserControl") != null || Bar.Groups[2].FindControl("InTemplate") != null));
 	}
 
 	void Show(string eventName, string text)

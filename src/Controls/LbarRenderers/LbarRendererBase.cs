@@ -627,12 +627,14 @@ namespace Infragistics.WebUI.UltraWebListbar
 		}
 
 		// The class name of a kind and state, prefixed with LBarID: per group when the group sets its own style
-		// or MergeStyles is off, and then per item too; the resolved style comes out.
+		// or MergeStyles is off, and then per item too; else a header's hover names the state it lies over.
+		// The resolved style comes out.
 		private string ClassName(string kind, Group group, StyleType state, int itemIndex, out Style style)
 		{
 			bool own;
 			style = this.Resolve(kind, group, state, out own);
-			return this.LBarID + "_" + kind + state + (group != null && (own || !this.rp.MergeStyles) ? "_" + group.Index : "")
+			return this.LBarID + "_" + kind + state + (group != null && (own || !this.rp.MergeStyles) ? "_" + group.Index
+				: kind == "Header" && state == StyleType.Hover ? Current(group).ToString() : "")
 				+ (this.rp.MergeStyles || itemIndex < 0 ? "" : "_" + itemIndex);
 		}
 
