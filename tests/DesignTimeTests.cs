@@ -38,6 +38,8 @@ namespace UltraWebListbar.Tests
 				ListBox list = (ListBox)control;
 				foreach (object item in list.Items)
 					this.Shown.Add((string)item);
+				if (this.Pick == null)
+					return;
 				list.SelectedItem = this.Pick;
 				typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { EventArgs.Empty });
 			}
@@ -76,6 +78,9 @@ namespace UltraWebListbar.Tests
 			Assert.Equal(pick, editor.EditValue(host, host, "left"));
 			Assert.Equal(list, string.Join(",", host.Shown));
 			Assert.True(host.Closed);
+			// Closed without a pick: the value stays.
+			host.Pick = null;
+			Assert.Equal("left", editor.EditValue(host, host, "left"));
 		}
 	}
 }

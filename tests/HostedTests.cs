@@ -51,7 +51,7 @@ namespace UltraWebListbar.Tests
 		{
 			string html = Host.Site.Get("Looks.aspx");
 			string looks = Looks(html);
-			Assert.Contains("class=codebar width=\"330px\" id=\"Bar\" style=\"background-color:Linen;border-style:Solid;", looks);
+			Assert.Contains("class=\"codebar\" width=\"330px\" id=\"Bar\" style=\"background-color:Linen;border-style:Solid;", looks);
 			Assert.Contains(".Bar_ButtonDefault_0{background-color:Khaki;", looks);
 			Assert.Contains(".Bar_ButtonSelected_0{background-color:#D4D0C8;border-width:1px;border-style:Inset;color:Black;font-weight:bold;}", looks);
 			Assert.Contains(".Explorer_GroupDefault_0{background-color:#D6DFF7;border-style:None;color:#215DC6;}", looks);

@@ -33,8 +33,8 @@ namespace UltraWebListbar.Tests
 		// Three groups: Mail (items, the second selected), Off (disabled), Templated (a template set in code).
 		static Listbar Bar(ViewType view, BrowserTarget target)
 		{
-			var bar = new Listbar { ID = "Bar", ViewType = view, BrowserTarget = target, ImageDirectory = "/img", RenderAnchors = true };
-			Group mail = bar.Groups.Add(new Group("Mail & <News>") { AccessKey = "n" });
+			var bar = new Listbar { ID = "Bar", ViewType = view, BrowserTarget = target, ImageDirectory = "/img", RenderAnchors = true, CssClass = "bar wide" };
+			Group mail = bar.Groups.Add(new Group("Mail & <News>") { AccessKey = "n", Key = "say \"hi\" \\" });
 			mail.Items.Add(new Item { Text = "Inbox", Image = "inbox.gif" });
 			bar.SelectedItem = mail.Items.Add(new Item { Text = "Sent", Image = "http://h/sent.gif", SelectedImage = "sel.gif", TargetUrl = "/sent.aspx" });
 			bar.Groups.Add(new Group("Off") { Enabled = false });
@@ -102,6 +102,8 @@ namespace UltraWebListbar.Tests
 			Assert.Contains("<span id=\"Bar_0_Item_1_text\"><a href=\"/sent.aspx\">", html);
 			Assert.Equal(1, Regex.Matches(html, "UltraWebListbar - Trial Version").Count);
 			Assert.Equal(up, html.Contains("iglbar_init(\"Bar\")"));
+			Assert.Contains("class=\"bar wide\"", html);
+			Assert.Equal(up, html.Contains("\"say \\\"hi\\\" \\\\\""));
 
 			string links = HttpUtility.HtmlDecode(html);
 			Assert.Equal(up, links.Contains("<span id=\"Bar_0_Item_0_text\"><a href=\"javascript:void(0)\">"));
@@ -155,6 +157,11 @@ namespace UltraWebListbar.Tests
 			string html = Render(new Listbar { ID = "Bar", ViewType = view, BrowserTarget = BrowserTarget.UpLevel });
 			AssertWellFormed(html);
 			Assert.Contains("iglbar_init(\"Bar\")", html);
+
+			// In the designer too.
+			Listbar designed = new Listbar { ID = "Bar", ViewType = view, BrowserTarget = BrowserTarget.UpLevel };
+			designed.Site = new DesignSite { Component = designed, Name = "Bar" };
+			AssertWellFormed(Render(designed));
 		}
 
 		[Fact]

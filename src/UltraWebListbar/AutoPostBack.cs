@@ -177,10 +177,10 @@ namespace Infragistics.WebUI.UltraWebListbar
 		/// </summary>
 		internal bool IsEmpty()
 		{
-			return( !this.GroupExpanded &&
-				!this.GroupCollapsed &&
-				!this.GroupClicked &&
-				!this.ItemClicked );
+			return( this.ViewState[ GroupExpandedID ] == null &&
+				this.ViewState[ GroupCollapsedID ] == null &&
+				this.ViewState[ GroupClickedID ] == null &&
+				this.ViewState[ ItemClickedID ] == null );
 		}
 
 		#endregion Methods

@@ -47,7 +47,9 @@ namespace Infragistics.WebUI.UltraWebListbar
 				{
 					ListBox listBox = CreateListBox(context, value);
 					edSvc.DropDownControl(listBox);
-					value = (String)listBox.SelectedItem;
+					if (listBox.SelectedItem != null)
+						value = (String)listBox.SelectedItem;
+					listBox.Dispose();
 				}
 			}
 			return value;

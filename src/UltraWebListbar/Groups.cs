@@ -51,7 +51,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 		object IList.this[int index]
 		{
 			get { return this.list[index]; }
-			set { this.list[index] = value; }
+			set { ((IList)this).RemoveAt(index); ((IList)this).Insert(index, value); }
 		}
 
 		int IList.Add(object value)

@@ -161,7 +161,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 			w( ")");
 		}
 		
-		private static string JsString( string s )
+		internal static string JsString( string s )
 		{
 			if ( s == null )
 				return string.Empty;
@@ -211,7 +211,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 			if(rp.UltraWebListbar.ToolTip != null && rp.UltraWebListbar.ToolTip.Length > 0)
 				w("title=\"" + System.Web.HttpUtility.HtmlAttributeEncode(rp.UltraWebListbar.ToolTip) + "\" ");
 			if(rp.UltraWebListbar.CssClass != null && rp.UltraWebListbar.CssClass.Length > 0)
-				w(" class=" + rp.UltraWebListbar.CssClass + " ");
+				w(" class=\"" + rp.UltraWebListbar.CssClass + "\" ");
 			w("width=\"" + rp.serverListbar.Width + "\" id=\"" + rp.serverListbar.ID + "\" style=\"" + writeStyles(rp.Style, "") );
 			if(rp.UltraWebListbar.Site == null || !rp.UltraWebListbar.Site.DesignMode)
 				w("display:none;");

@@ -122,10 +122,10 @@ namespace Infragistics.WebUI.UltraWebListbar
 			iw("<table cellpadding=0 cellspacing=0 " + disabled + " ");
 
 			if (rp.UltraWebListbar.ToolTip != null && rp.UltraWebListbar.ToolTip.Length > 0)
-				w("title=\"" + rp.UltraWebListbar.ToolTip + "\" ");
+				w("title=\"" + System.Web.HttpUtility.HtmlAttributeEncode(rp.UltraWebListbar.ToolTip) + "\" ");
 			
 			if (rp.UltraWebListbar.CssClass != null && rp.UltraWebListbar.CssClass.Length > 0)
-				w (" class=" + rp.UltraWebListbar.CssClass + " ");
+				w (" class=\"" + rp.UltraWebListbar.CssClass + "\" ");
 
 			w("width=\"" + rp.serverListbar.Width + "\" id=\"" + rp.serverListbar.ID + "\" style=\"" + writeStyles(rp.Style, ""));
 			if (rp.UltraWebListbar.Attributes.CssStyle != null)
@@ -206,7 +206,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 				tableClass = resolvedStyle.CssClass;
 						
 			iw("<table id='" + LBarID + "_Items' " + 
-				(tableClass != null && tableClass.Length > 0 ? "class=" + tableClass : ""));
+				(tableClass != null && tableClass.Length > 0 ? "class=\"" + tableClass + "\"" : ""));
 	
 			w (" style=\"");
 			if (HasCssClass(resolvedStyle) || (rp.UltraWebListbar.Site != null && rp.UltraWebListbar.Site.DesignMode))
@@ -226,7 +226,8 @@ namespace Infragistics.WebUI.UltraWebListbar
 			if (DesignMode)
 			{
 				// for designer, only render __this__ group.
-				RenderItems(rp.Groups[rp.SelectedGroup]);
+				if (rp.Groups[rp.SelectedGroup] != null)
+					RenderItems(rp.Groups[rp.SelectedGroup]);
 			}
 			else  // render every group.
 			{
@@ -531,8 +532,8 @@ namespace Infragistics.WebUI.UltraWebListbar
 
 			w("new iglbar_ListbarGroup(");
 			w("\"" + LBarID + "_" + g.ID + "\",");
-			w("\"" + g.Text + "\",");
-			w("\"" + g.Key + "\",");
+			w("\"" + RenderUpLevelExplorerBar.JsString(g.Text) + "\",");
+			w("\"" + RenderUpLevelExplorerBar.JsString(g.Key) + "\",");
 			w( (g.Enabled ? "true" : "false") + ","); 
 
 			w("\"" + ResolveGroupStyleClassName(g) + "\",");
@@ -543,13 +544,13 @@ namespace Infragistics.WebUI.UltraWebListbar
 			
 			w((int)g.ResolveItemIconStyle() + ",");			
 			w((int)g.ResolveItemSelectionStyle() + ",");
-			w("\"" + g.Control.Page.ResolveUrl(g.TargetUrl) + "\",");
+			w("\"" + RenderUpLevelExplorerBar.JsString(g.Control.Page.ResolveUrl(g.TargetUrl)) + "\",");
 			
 			if (target == null || target.Length <= 0 || target == "default")
 				target = LBarID + "_InnerFrame";
 
 			
-			w("\"" + target + "\",");
+			w("\"" + RenderUpLevelExplorerBar.JsString(target) + "\",");
 			RenderItemsArray(g.Items);
 
 			wl(")");
@@ -586,8 +587,8 @@ namespace Infragistics.WebUI.UltraWebListbar
 
 			w("new iglbar_Item(");
 			w("\"" + LBarID + "_" + item.ownerItems.ownerGroup.ownerGroups.index(item.ownerItems.ownerGroup) + "_" + item.ID + "\",");
-			w("\"" + item.Text + "\",");
-			w("\"" + item.Key + "\",");
+			w("\"" + RenderUpLevelExplorerBar.JsString(item.Text) + "\",");
+			w("\"" + RenderUpLevelExplorerBar.JsString(item.Key) + "\",");
 
 			w("\"" + ResolveItemStyleClassName(item.ownerItems.ownerGroup.ownerGroups.index(item.ownerItems.ownerGroup), 
 											 item.ownerItems.index(item), StyleType.Default) + "\",");
@@ -595,12 +596,12 @@ namespace Infragistics.WebUI.UltraWebListbar
 											 item.ownerItems.index(item), StyleType.Hover) + "\",");
 			w("\"" + ResolveItemStyleClassName(item.ownerItems.ownerGroup.ownerGroups.index(item.ownerItems.ownerGroup), 
 											 item.ownerItems.index(item), StyleType.Selected) + "\",");
-			w("\"" + item.Control.Page.ResolveUrl(item.TargetUrl) + "\",");
+			w("\"" + RenderUpLevelExplorerBar.JsString(item.Control.Page.ResolveUrl(item.TargetUrl)) + "\",");
 			if (target == null || target.Length <= 0 || target == "default")
 				target = LBarID + "_InnerFrame";
-			w("\"" + target + "\",");
-			w("\"" + getRelativePath(item.Image) + "\",");
-			w("\"" + getRelativePath(item.SelectedImage) + "\",");
+			w("\"" + RenderUpLevelExplorerBar.JsString(target) + "\",");
+			w("\"" + RenderUpLevelExplorerBar.JsString(getRelativePath(item.Image)) + "\",");
+			w("\"" + RenderUpLevelExplorerBar.JsString(getRelativePath(item.SelectedImage)) + "\",");
 			w(item.Enabled ? "true" : "false");
 			w(")");
 		}

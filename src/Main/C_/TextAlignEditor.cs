@@ -81,8 +81,10 @@ namespace Infragistics.WebUI.UltraWebListbar
 
 					edSvc.DropDownControl(listBox);
                     
-                    // Set the value of the property to the value the user selected.
-                    value = listBox.SelectedItem;
+                    // Set the value of the property to the value the user selected, if any.
+                    if (listBox.SelectedItem != null)
+                        value = listBox.SelectedItem;
+                    listBox.Dispose();
 				}
 			}
 			return value;

@@ -99,7 +99,7 @@ namespace Infragistics.WebUI.UltraWebListbar
         {
             if (style != null)
             {
-                this.ButtonStyle = style;
+                this.ButtonStyle.CopyFrom(style);
                 this.ButtonHoverStyle.CopyFrom(style);
                 this.ButtonSelectedStyle.CopyFrom(style);
             }
@@ -574,6 +574,8 @@ namespace Infragistics.WebUI.UltraWebListbar
         {
             get
             {
+                if (ownerGroups == null)
+                    return this.visibleIndex;
                 int index = ownerGroups.IndexOf(this);
                 if (this.Control.visibleIndicies != null)
                 {
@@ -1216,7 +1218,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 
         object System.ComponentModel.ICustomTypeDescriptor.GetEditor(Type type)
         {
-            return TypeDescriptor.GetEditor(this, typeof(UITypeEditor), true);
+            return TypeDescriptor.GetEditor(this, type, true);
         }
 
         EventDescriptorCollection System.ComponentModel.ICustomTypeDescriptor.GetEvents()

@@ -1029,11 +1029,10 @@ namespace Infragistics.WebUI.UltraWebListbar
 			// first remove all the controls before they are added again
 			this.Controls.Clear();
 
-            bool loadedFromUserControlUrl = false;
-
 			//Create group content controls
 			for (int i = 0; i < this.Groups.Count; i++)
 			{
+				bool loadedFromUserControlUrl = false;
 				if (this.Groups[i].UserControlUrl != null &&
 					this.Groups[i].UserControlUrl.Length > 0 &&
 					this.Page != null &&
