@@ -24,12 +24,12 @@ namespace Infragistics.WebUI.UltraWebListbar
 
 		public override void RenderPostJavaScript()
 		{
-			bool writeScriptTag = false;
+			bool inCallback = false;
 			if (Shared.Util.ClientScript.IsInsideOfCallBack(rp.UltraWebListbar))
 			{
-				writeScriptTag = true;
+				inCallback = true;
 			}
-			if(writeScriptTag)
+			if(inCallback)
 				iw( "<script type=\"text/javascript\">");
 			else
 				iw( "<script type=\"text/javascript\"> <!--" + newLine );
@@ -37,7 +37,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 			iw("var "); w(LBarID); w("UniqueID=\""); w(rp.UltraWebListbar.UniqueID); w("\";");
 			wl();
 			
-			if ((int)rp.KeepInView == 0)  //ScrollIfNot
+			if (rp.KeepInView == KeepInView.No)  //ScrollIfNot
 			{
 				iwl("function ig_initScroll(){iglbar_autoScroll(ig_csom.getElementById(\"" + LBarID + "\"));}");
 			}
@@ -48,12 +48,12 @@ namespace Infragistics.WebUI.UltraWebListbar
 			iwl("var " + LBarID + "_obj=iglbar_init(\"" + LBarID + "\");");
 			outdent();
 			
-			if ((int)rp.KeepInView == 0)						//ScrollIfNot
+			if (rp.KeepInView == KeepInView.No)						//ScrollIfNot
 			{
 				iwl("window.onscroll=ig_initScroll;");
 			}	
 
-			if(writeScriptTag)
+			if(inCallback)
 				iw( "</script>");
 			else
 				iw( "--> " + newLine + "</script>" + newLine);
@@ -70,19 +70,19 @@ namespace Infragistics.WebUI.UltraWebListbar
 			w( (rp.Groups[rp.SelectedGroup] == null ? -1 : rp.Groups[rp.SelectedGroup].Items.index( rp.SelectedItem )).ToString() + ","); 
 			w( ((int)rp.ViewType).ToString() + ","); 
 			w( ((rp.UltraWebListbar.Enabled) ? "true" : "false") + ","); 
-			w( ((int)rp.AllowGroupMoving == 0 && (rp.Browser != "Netscape" || rp.BrowserVersion !=6) ? "1" : "0") + ","); 
+			w( (rp.AllowGroupMoving == AllowGroupMoving.OnClient && (rp.Browser != "Netscape" || rp.BrowserVersion !=6) ? "1" : "0") + ","); 
 			w( ((int)rp.HeaderClickAction).ToString() + ","); 
-			w( ((rp.Browser != "Netscape" || rp.BrowserVersion !=6)?((int)rp.GroupExpandEffect).ToString():1.ToString()) );
+			w( ((rp.Browser != "Netscape" || rp.BrowserVersion !=6)?((int)rp.GroupExpandEffect).ToString():"1") );
             wl( "];");
 		}
 
 		private void RenderGroupsArray()
 		{
 			iw( LBarID+"_groupsArray=[" );
-			for( int i = 0; i < (int)rp.groups.Count; i++ )
+			for( int i = 0; i < rp.groups.Count; i++ )
 			{
 				RenderGroupProps( rp.Groups[i] );
-				if ( i < (int)rp.Groups.Count-1 )
+				if ( i < rp.Groups.Count-1 )
 					w( "," );
 			}
 			wl( "];" );
@@ -135,10 +135,10 @@ namespace Infragistics.WebUI.UltraWebListbar
 		private void RenderItemsArray( Items items )
 		{
 			w( "[");
-			for( int i = 0; i < (int)items.Count; i++ )
+			for( int i = 0; i < items.Count; i++ )
 			{
 				RenderItemProps( items[i] );
-				if ( i < (int)items.Count-1 )
+				if ( i < items.Count-1 )
 					w( "," );
 			}
 			w( "]");
@@ -198,7 +198,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 		protected override void RenderGroups()
 		{
 			string writeEnabled = ((rp.serverListbar.Enabled) ? "" : "disabled");
-			Group [] unresolved;
+			Group [] visibleOrder;
 			
 			if ( !DesignMode )
 			{
@@ -237,13 +237,13 @@ namespace Infragistics.WebUI.UltraWebListbar
 			iwl( "<td valign=\"top\" width=\"100%\" style=\"width:100%;height:100%\" >" );
 			indent();
 
-			unresolved = new Group[(int)rp.Groups.Count];
-			for ( int i = 0; i < (int)rp.Groups.Count; i++ )
+			visibleOrder = new Group[rp.Groups.Count];
+			for ( int i = 0; i < rp.Groups.Count; i++ )
 			{
-				unresolved[rp.Groups[i].VisibleIndex] = rp.Groups[i];
+				visibleOrder[rp.Groups[i].VisibleIndex] = rp.Groups[i];
 			}
 		
-			foreach ( Group g in unresolved )
+			foreach ( Group g in visibleOrder )
 			{
 				RenderGroup( "", g );
 			}
@@ -335,7 +335,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 			iw( "<img align=\"absmiddle\" onmousedown=\"javascript:ig_cancelEvent();\" onclick=\"javascript:iglbar_toggleGroup(event,this)\" " );
 			w( string.Format("src=\"{0}\" ", ResolveHeaderExpansionIndicator( group ) ) );
 			if ( DesignMode )
-				w( string.Format("DesignerRegion" ) );
+				w( "DesignerRegion" );
 			w( string.Format(" id=\"{0}\" />", LBarID + "_" + group.ID + "_xpandImage") );
 			outdent();
 			iwl("");
@@ -378,9 +378,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 		protected override void RenderItems( Group group  )
 		{
 			Items items = group.Items;
-			int grpIdx = 0;
-
-			grpIdx = rp.Groups.index( group );
+			int grpIdx = rp.Groups.index( group );
 			
 			string groupItemStyleDisplay = "display:none;";
 			if ( group.Expanded == true )

@@ -139,7 +139,6 @@ namespace Infragistics.WebUI.UltraWebListbar
 			indent();			
 			iwl("<td Cellpadding=0 CellSpacing=0 width='" + rp.UltraWebListbar.BarWidth + "' height='100%'>");					
 			indent();				
-			StyleBase temp = new StyleBase();
 
 			iwl("<table style='width:100%;height:100%;' cellpadding=0 cellspacing=0>");		
 			indent();		
@@ -323,8 +322,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 		{
 			bool renderVisible = false;
 
-			int index = 0;
-			index = rp.Groups.index ( group );
+			int index = rp.Groups.index ( group );
 
 			string display = "display:none;";
 			if (index <= rp.UltraWebListbar.SelectedGroup)
@@ -409,20 +407,20 @@ namespace Infragistics.WebUI.UltraWebListbar
 			#region Body
 
 			// for table sorter !track [296]!
-			string addMe = "";
+			string designerRegion = "";
 
 			if (rp.UltraWebListbar.Site != null && rp.UltraWebListbar.Site.DesignMode)
 			{
 				if (renderVisible)
 				{
 					if (group == rp.UltraWebListbar.Groups[rp.UltraWebListbar.SelectedGroup])
-						addMe = " EditableRegion ";
+						designerRegion = " EditableRegion ";
 					else
-						addMe = " DesignerRegion ";
+						designerRegion = " DesignerRegion ";
 				}
 			}
 			
-			iwl("<div id=\"" + LBarID + "_" + group.ID + "_text_" + pos + "\" " + (rp.UltraWebListbar.NoWrap ? "nowrap" : "") + " " + addMe + " >");
+			iwl("<div id=\"" + LBarID + "_" + group.ID + "_text_" + pos + "\" " + (rp.UltraWebListbar.NoWrap ? "nowrap" : "") + " " + designerRegion + " >");
 			iwl( FilterText(group.Text, group.AccessKey) );
 			iwl("</div>");
 			iwl("");
@@ -435,14 +433,13 @@ namespace Infragistics.WebUI.UltraWebListbar
 		{
 			Items items = group.Items;
 			
-			int index = 0;
-			index = rp.Groups.index(group);
+			int index = rp.Groups.index(group);
 			
 			string display = "display:none;";
 			if (rp.UltraWebListbar.SelectedGroup == index)
 				display = "display: \"\";";
 
-			Unit innerHeight = Unit.Percentage(100);
+			Unit innerWidth = Unit.Percentage(100);
 
 			// If BarWidth is specified in percentage and set to 100%
 			// Then the inner control should have the specified width 
@@ -452,12 +449,12 @@ namespace Infragistics.WebUI.UltraWebListbar
 			{
 				if (!group.Control.Width.IsEmpty)
 				{
-					innerHeight = group.Control.Width;				
+					innerWidth = group.Control.Width;				
 				}
 			}
 
 			iw("<div " + (group.Enabled ? "" : "disabled") + 
-				" style='overflow:auto;width:" + innerHeight.ToString() + 
+				" style='overflow:auto;width:" + innerWidth.ToString() + 
 				";height:100%;" + display + "' id=\"" + LBarID + "_Items_" + 
 				rp.Groups.index(group) + "\" ");
 
@@ -643,12 +640,12 @@ namespace Infragistics.WebUI.UltraWebListbar
 			w("\"" + rp.BarWidth + "\",");
 
 			w(rp.SelectedGroup + ",");
-			int tmp = (rp.SelectedItem == null) ? rp.SelectedGroup : rp.SelectedItem.ownerItems.ownerGroup.Index;
+			int selectedItemGroup = (rp.SelectedItem == null) ? rp.SelectedGroup : rp.SelectedItem.ownerItems.ownerGroup.Index;
 
-			w("\"" + tmp + "i" + (rp.Groups[tmp] == null ? -1 : rp.Groups[tmp].Items.index(rp.SelectedItem)) + "\",");
+			w("\"" + selectedItemGroup + "i" + (rp.Groups[selectedItemGroup] == null ? -1 : rp.Groups[selectedItemGroup].Items.index(rp.SelectedItem)) + "\",");
 			w((int) rp.ViewType + ",");
 			w((rp.UltraWebListbar.Enabled ? "true" : "false") + ",");
-			w(((int)rp.AllowGroupMoving == 0 ? "true" : "false") + ",");
+			w((rp.AllowGroupMoving == AllowGroupMoving.OnClient ? "true" : "false") + ",");
 			
 			wl("];");
 		}
