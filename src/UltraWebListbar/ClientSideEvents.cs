@@ -571,13 +571,9 @@ namespace Infragistics.WebUI.UltraWebListbar
 
 		object IStateManager.SaveViewState()
 		{
-			object baseState = null;
-
 			if (this._viewState != null)
 			{
-				baseState = ((IStateManager)this._viewState).SaveViewState();
-
-				return baseState;
+				return ((IStateManager)this._viewState).SaveViewState();
 
 			}
 

@@ -48,7 +48,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 					ListBox listBox = CreateListBox(context, value);
 					edSvc.DropDownControl(listBox);
 					if (listBox.SelectedItem != null)
-						value = (String)listBox.SelectedItem;
+						value = listBox.SelectedItem;
 					listBox.Dispose();
 				}
 			}

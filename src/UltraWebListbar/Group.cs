@@ -289,9 +289,9 @@ namespace Infragistics.WebUI.UltraWebListbar
         {
             get
             {
-                object url = this.ViewState["targetFrame"];
-                if (url != null)
-                    return (string)url;
+                object frame = this.ViewState["targetFrame"];
+                if (frame != null)
+                    return (string)frame;
 
                 return "";
             }
@@ -527,11 +527,11 @@ namespace Infragistics.WebUI.UltraWebListbar
         {
             get
             {
-                object group = this.ViewState[Group.AccessKeyID];
-                if ( !(group is string) )
+                object accessKey = this.ViewState[Group.AccessKeyID];
+                if ( !(accessKey is string) )
                     return string.Empty;
 
-                return (string)group;
+                return (string)accessKey;
             }         
 
             set
@@ -1046,7 +1046,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 
         void System.Web.UI.IStateManager.LoadViewState(object savedState)
         {
-            string userControlUrd = this.UserControlUrl;
+            string userControlUrl = this.UserControlUrl;
             object[] myState = null;
             if (savedState == null)
                 return;
@@ -1093,11 +1093,11 @@ namespace Infragistics.WebUI.UltraWebListbar
             if (myState[11] != null)
                 ((System.Web.UI.IStateManager)this.HeaderAppearance).LoadViewState(myState[11]);
 
-            if (userControlUrd != UserControlUrl)
+            if (userControlUrl != UserControlUrl)
             {
-                userControlUrd = this.UserControlUrl;
+                userControlUrl = this.UserControlUrl;
                 this.UserControlUrl = "";
-                this.UserControlUrl = userControlUrd;
+                this.UserControlUrl = userControlUrl;
             }
         }
 

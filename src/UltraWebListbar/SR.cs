@@ -37,18 +37,12 @@ namespace Infragistics.WebUI.UltraWebListbar
 		{
 			if(loader == null) 
 			{
-				Type type1 = typeof(SR);
-				Monitor.Enter(type1);
-				try 
+				lock (typeof(SR))
 				{
 					if(loader == null) 
 					{
 						loader = new SR();
 					}
-				} 
-				finally 
-				{
-					Monitor.Exit(type1);
 				}
 			}
 			return loader;

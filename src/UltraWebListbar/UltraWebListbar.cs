@@ -832,7 +832,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 		public ItemIconStyle ItemIconStyle
 		{
 			get { return this.rp.ItemIconStyle; }
-			set { this.rp.ItemIconStyle = (value != 0 ? value : this.rp.ItemIconStyle); }
+			set { this.rp.ItemIconStyle = (value != ItemIconStyle.NotSet ? value : this.rp.ItemIconStyle); }
 		}
 	
 
@@ -1191,12 +1191,12 @@ namespace Infragistics.WebUI.UltraWebListbar
 
 		#region Utility Functions
 
-		private Group GroupFromAddress(string grp)
+		private Group GroupFromAddress(string address)
 		{ //get the group from the client address
 
 			// the group index follows the first underscore
 			char[] delim = { '_' };
-			string [] groupInfo = grp.Split ( delim );
+			string [] groupInfo = address.Split ( delim );
 			return (Groups[Int16.Parse(groupInfo[1])]);
 		}
 
@@ -1209,10 +1209,10 @@ namespace Infragistics.WebUI.UltraWebListbar
 			return (Groups[Int16.Parse(groupInfo[2])]);
 		}
 		
-		private Item ItemFromAddress(string itm)
+		private Item ItemFromAddress(string address)
 		{
 			char[] itmDelim = { '_' };
-			string [] itmInfo = itm.Split(itmDelim);
+			string [] itmInfo = address.Split(itmDelim);
 
 			Group g = Groups[Int16.Parse(itmInfo[1])];
 			return (g.Items[Int16.Parse(itmInfo[3])]);
@@ -1589,9 +1589,9 @@ namespace Infragistics.WebUI.UltraWebListbar
 			if ( webControlValues == null && ourStateValues == null )
 				return null;
 
-			object coll = new object[2];
-			((object[])coll)[0] = webControlValues;
-			((object[])coll)[1] = ourStateValues;
+			object[] coll = new object[2];
+			coll[0] = webControlValues;
+			coll[1] = ourStateValues;
 
 			return coll;
 		}
@@ -1666,11 +1666,11 @@ namespace Infragistics.WebUI.UltraWebListbar
 		/// <summary>
 		/// Raises the ItemClicked event
 		/// </summary>
-		/// <param name="item1">The item that was clicked</param>
-		protected virtual void OnItemClicked(Item item1)
+		/// <param name="item">The item that was clicked</param>
+		protected virtual void OnItemClicked(Item item)
 		{
 			if (this.ItemClicked != null)
-				this.ItemClicked( this, new WebListbarItemEvent( item1 ) );
+				this.ItemClicked( this, new WebListbarItemEvent( item ) );
 		}
 
 	
