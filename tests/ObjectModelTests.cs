@@ -13,7 +13,7 @@ namespace UltraWebListbar.Tests
 	using Bar = Infragistics.WebUI.UltraWebListbar.UltraWebListbar;
 
 	/// <summary>
-	/// Object model, view state and postback (jobs 4, 5 and 6, server side, in process).
+	/// Object model, view state and postback (server side, in process).
 	/// </summary>
 	public class ObjectModelTests
 	{

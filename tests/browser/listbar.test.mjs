@@ -1,4 +1,4 @@
-// Browser tests of the control's client script (issue 7): example/run serves example/Default.aspx,
+// Browser tests of the control's client script: example/run serves example/Default.aspx,
 // headless Debian chromium drives it. TEST_PORT sets the site's port (default 8230).
 import { test, before, after } from 'node:test';
 import assert from 'node:assert/strict';
