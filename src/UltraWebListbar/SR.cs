@@ -1,7 +1,6 @@
 using System;
 using System.Security.Permissions;
 using System.Resources;
-using System.Threading;
 using System.Reflection;
 using System.Globalization;
 
